@@ -1,0 +1,256 @@
+// A stand-in for the Unity engine, not Unity: only what the game's scripts, the example and the tests call.
+// It keeps one scene of GameObjects and runs a frame each time the host calls Scene.Step; it draws nothing
+// and plays no sound.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public struct Vector2 { public float x, y; public Vector2(float x, float y) { this.x = x; this.y = y; } }
+	public struct Vector3 { public float x, y, z; public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; } }
+	public struct Quaternion { public static Quaternion identity; }
+	public struct Ray { public Vector3 origin; }
+	public struct RaycastHit { public Vector3 point; }
+	public struct RaycastHit2D { public Collider2D collider; }
+	public static class Mathf { public const float Infinity = float.PositiveInfinity; }
+	public static class Time { public static float time, deltaTime; }
+
+	public static class Random {
+		static System.Random random = new System.Random();
+		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+	}
+
+	public class WaitForSeconds {
+		public readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class Object {
+		/// <summary>
+		/// A copy of original, with copies of its components, at position.
+		/// </summary>
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
+			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
+			copy.transform.position = position;
+			foreach (var c in original.components.Where(c => !(c is Transform)))
+				copy.components.Add(c.CopyTo(copy));
+			return copy;
+		}
+		/// <summary>
+		/// Takes obj out of the scene at the end of the frame that is t seconds from now.
+		/// </summary>
+		public static void Destroy(GameObject obj, float t = 0) { Scene.destroys.Add((obj, Time.time + t)); }
+	}
+
+	public class GameObject : Object {
+		public string name, tag = "Untagged";
+		public bool activeSelf { get; private set; } = true;
+		public readonly List<Component> components = new List<Component>();
+		public readonly Transform transform;
+		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); Scene.objects.Add(this); }
+		/// <summary>
+		/// An object is active when it and every parent above it are.
+		/// </summary>
+		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public static GameObject Find(string name) => Scene.objects.Find(o => o.name == name && o.activeInHierarchy);
+		public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
+		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+		public void SetActive(bool value) { activeSelf = value; }
+		public void BroadcastMessage(string methodName, object value) {
+			foreach (var s in components.OfType<MonoBehaviour>()) Scene.Send(s, methodName, value);
+		}
+		public Renderer renderer => GetComponent<Renderer>();
+		public Collider2D collider2D => GetComponent<Collider2D>();
+		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
+	}
+
+	public class Component : Object {
+		public GameObject gameObject;
+		public Transform transform => gameObject.transform;
+		public string name => gameObject.name;
+		public string tag => gameObject.tag;
+		public Component GetComponent(Type type) => gameObject.GetComponent(type);
+		public Renderer renderer => gameObject.renderer;
+		public Collider2D collider2D => gameObject.collider2D;
+		public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
+		internal virtual Component CopyTo(GameObject to) { var c = (Component)MemberwiseClone(); c.gameObject = to; return c; }
+	}
+
+	public class Transform : Component { public Vector3 position; public Transform parent; }
+	public class Behaviour : Component { public bool enabled = true; }
+	public class Renderer : Behaviour { }
+	public class TextMesh : Component { public string text; }
+	/// <summary>
+	/// A 2D box collider of size around its object's position.
+	/// </summary>
+	public class Collider2D : Behaviour { public Vector2 size = new Vector2(1, 1); }
+	public class BoxCollider : Component { public Vector3 size = new Vector3(1, 1, 1); }
+
+	public class Rigidbody2D : Component {
+		public Vector2 velocity;
+		public void AddForce(Vector2 force) { velocity.x += force.x; velocity.y += force.y; }
+	}
+
+	public class AudioSource : Component {
+		public bool isPlaying;
+		public void Play() { isPlaying = true; Console.WriteLine("sound: " + name); }
+	}
+
+	public class Camera : Component {
+		public static Camera main => Scene.Components<Camera>().FirstOrDefault();
+		/// <summary>
+		/// A screen point is the world point (x, y); the ray goes straight into the scene.
+		/// </summary>
+		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position };
+	}
+
+	public class MonoBehaviour : Behaviour {
+		internal bool awake, started;
+		public void StartCoroutine(IEnumerator routine) { Scene.Resume(routine); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Repeat(methodName, time, repeatRate)); }
+		IEnumerator Repeat(string methodName, float time, float repeatRate) {
+			yield return new WaitForSeconds(time);
+			while (true) {
+				Scene.Send(this, methodName);
+				yield return new WaitForSeconds(repeatRate);
+			}
+		}
+		internal override Component CopyTo(GameObject to) { var c = (MonoBehaviour)base.CopyTo(to); c.awake = c.started = false; return c; }
+	}
+
+	public static class Physics2D {
+		/// <summary>
+		/// The enabled 2D collider of an active object that holds the ray's point, or none.
+		/// </summary>
+		public static RaycastHit2D GetRayIntersection(Ray ray, float distance) => new RaycastHit2D {
+			collider = Scene.Components<Collider2D>().FirstOrDefault(c => c.enabled && Scene.Holds(c.transform.position, c.size.x, c.size.y, ray.origin))
+		};
+	}
+
+	public static class Physics {
+		/// <summary>
+		/// Hits the 3D box collider under the ray's point.
+		/// </summary>
+		public static bool Raycast(Ray ray, out RaycastHit hit) {
+			var box = Scene.Components<BoxCollider>().FirstOrDefault(b => Scene.Holds(b.transform.position, b.size.x, b.size.y, ray.origin));
+			hit = new RaycastHit { point = new Vector3(ray.origin.x, ray.origin.y, box == null ? 0 : box.transform.position.z) };
+			return box != null;
+		}
+	}
+
+	/// <summary>
+	/// The host sets the finger: Press puts it down, Release lifts it.
+	/// </summary>
+	public static class Input {
+		public static Vector3 mousePosition;
+		internal static bool down, held;
+		public static void Press(Vector3 position) { mousePosition = position; down = held = true; }
+		public static void Release() { held = false; }
+		public static bool GetMouseButtonDown(int button) => down;
+		public static bool GetMouseButton(int button) => held;
+	}
+
+	public static class Application {
+		public static string loadedLevelName;
+		/// <summary>
+		/// The host's table of levels: each name with the step that builds it.
+		/// </summary>
+		public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		internal static string next;
+		public static void LoadLevel(string name) { next = name; }
+	}
+
+	/// <summary>
+	/// Kept between runs, as key=value lines in PlayerPrefs.txt in the working folder.
+	/// </summary>
+	public static class PlayerPrefs {
+		const string file = "PlayerPrefs.txt";
+		static Dictionary<string, int> Read() =>
+			File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+		public static int GetInt(string key) => Read().TryGetValue(key, out var value) ? value : 0;
+		public static void SetInt(string key, int value) {
+			var prefs = Read();
+			prefs[key] = value;
+			File.WriteAllLines(file, prefs.Select(p => p.Key + "=" + p.Value));
+		}
+		public static void DeleteAll() { File.Delete(file); }
+	}
+
+	/// <summary>
+	/// The host's side: the loaded scene and its frames.
+	/// </summary>
+	public static class Scene {
+		public static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly List<(IEnumerator routine, float due)> routines = new List<(IEnumerator, float)>();
+		internal static readonly List<(GameObject obj, float due)> destroys = new List<(GameObject, float)>();
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+		/// <summary>
+		/// Clears the scene and builds level from Application.levels; a name the table lacks loads an empty level.
+		/// </summary>
+		public static void Load(string level) {
+			objects.Clear(); routines.Clear(); destroys.Clear(); touching.Clear();
+			Application.loadedLevelName = level;
+			if (Application.levels.TryGetValue(level, out var build)) build();
+		}
+
+		/// <summary>
+		/// Runs one frame of dt seconds.
+		/// </summary>
+		public static void Step(float dt) {
+			Time.deltaTime = dt;
+			Time.time += dt;
+			// A scene sets its scripts' fields before Awake, so every Awake of the frame runs before any Start.
+			foreach (var s in Components<MonoBehaviour>().Where(s => !s.awake && s.gameObject.activeInHierarchy)) { s.awake = true; Send(s, "Awake"); }
+			foreach (var s in Components<MonoBehaviour>().Where(s => !s.started)) { s.started = true; Send(s, "Start"); }
+			foreach (var s in Components<MonoBehaviour>()) Send(s, "Update");
+			foreach (var r in routines.Where(r => Due(r.due)).ToList()) { routines.Remove(r); Resume(r.routine); }
+			foreach (var d in destroys.Where(d => Due(d.due)).ToList()) { destroys.Remove(d); objects.Remove(d.obj); }
+			foreach (var b in Components<Rigidbody2D>()) { b.transform.position.x += b.velocity.x * dt; b.transform.position.y += b.velocity.y * dt; }
+			Trigger();
+			Input.down = false;
+			if (Application.next != null) { var level = Application.next; Application.next = null; Load(level); }
+		}
+
+		/// <summary>
+		/// Sends OnTriggerEnter2D to both objects of each pair of enabled colliders that begins to overlap.
+		/// </summary>
+		static void Trigger() {
+			var colliders = Components<Collider2D>();
+			var now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++) {
+					Collider2D a = colliders[i], b = colliders[j];
+					// enabled is read here, as a message before may have turned a collider off.
+					if (!a.enabled || !b.enabled || !Holds(a.transform.position, a.size.x + b.size.x, a.size.y + b.size.y, b.transform.position)) continue;
+					now.Add((a, b));
+					if (touching.Contains((a, b))) continue;
+					foreach (var s in a.gameObject.components.OfType<MonoBehaviour>()) Send(s, "OnTriggerEnter2D", b);
+					foreach (var s in b.gameObject.components.OfType<MonoBehaviour>()) Send(s, "OnTriggerEnter2D", a);
+				}
+			touching = now;
+		}
+
+		static bool Due(float due) => due <= Time.time + 1e-4f;
+
+		internal static bool Holds(Vector3 center, float width, float height, Vector3 point) =>
+			Math.Abs(point.x - center.x) <= width / 2 && Math.Abs(point.y - center.y) <= height / 2;
+
+		internal static List<T> Components<T>() =>
+			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+
+		internal static void Resume(IEnumerator routine) {
+			if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+		}
+
+		internal static void Send(MonoBehaviour script, string method, params object[] args) {
+			script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+				?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
+		}
+	}
+}
