@@ -1,6 +1,5 @@
-// A stand-in for the Unity engine, not Unity: only what the game's scripts, the example and the tests call.
-// It keeps one scene of GameObjects and runs a frame each time the host calls Scene.Step; it draws nothing
-// and plays no sound.
+// A stand-in for the Unity engine, not Unity: only what the scripts, the example and the tests call.
+// It keeps one scene and runs a frame each time the host calls Scene.Step; it draws nothing and plays no sound.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,43 +17,30 @@ namespace UnityEngine
 	public struct RaycastHit2D { public Collider2D collider; }
 	public static class Mathf { public const float Infinity = float.PositiveInfinity; }
 	public static class Time { public static float time, deltaTime; }
+	public class WaitForSeconds { public readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 
 	public static class Random {
-		static System.Random random = new System.Random();
+		static System.Random random = new();
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
-	public class WaitForSeconds {
-		public readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
 	public class Object {
-		/// <summary>
-		/// A copy of original, with copies of its components, at position.
-		/// </summary>
+		// A copy of original's name and tag at position.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
 			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
 			copy.transform.position = position;
-			foreach (var c in original.components.Where(c => !(c is Transform)))
-				copy.components.Add(c.CopyTo(copy));
 			return copy;
 		}
-		/// <summary>
-		/// Takes obj out of the scene at the end of the frame that is t seconds from now.
-		/// </summary>
+		// Takes obj out of the scene at the end of the frame t seconds from now.
 		public static void Destroy(GameObject obj, float t = 0) { Scene.destroys.Add((obj, Time.time + t)); }
 	}
 
 	public class GameObject : Object {
 		public string name, tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
-		public readonly List<Component> components = new List<Component>();
+		public readonly List<Component> components = new();
 		public readonly Transform transform;
 		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); Scene.objects.Add(this); }
-		/// <summary>
-		/// An object is active when it and every parent above it are.
-		/// </summary>
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public static GameObject Find(string name) => Scene.objects.Find(o => o.name == name && o.activeInHierarchy);
 		public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
@@ -78,16 +64,13 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Collider2D collider2D => gameObject.collider2D;
 		public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
-		internal virtual Component CopyTo(GameObject to) { var c = (Component)MemberwiseClone(); c.gameObject = to; return c; }
 	}
 
 	public class Transform : Component { public Vector3 position; public Transform parent; }
 	public class Behaviour : Component { public bool enabled = true; }
 	public class Renderer : Behaviour { }
 	public class TextMesh : Component { public string text; }
-	/// <summary>
-	/// A 2D box collider of size around its object's position.
-	/// </summary>
+	// 2D and 3D box colliders, of size around their object's position.
 	public class Collider2D : Behaviour { public Vector2 size = new Vector2(1, 1); }
 	public class BoxCollider : Component { public Vector3 size = new Vector3(1, 1, 1); }
 
@@ -103,9 +86,7 @@ namespace UnityEngine
 
 	public class Camera : Component {
 		public static Camera main => Scene.Components<Camera>().FirstOrDefault();
-		/// <summary>
-		/// A screen point is the world point (x, y); the ray goes straight into the scene.
-		/// </summary>
+		// A screen point is the world point (x, y); the ray goes straight into the scene.
 		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position };
 	}
 
@@ -120,22 +101,15 @@ namespace UnityEngine
 				yield return new WaitForSeconds(repeatRate);
 			}
 		}
-		internal override Component CopyTo(GameObject to) { var c = (MonoBehaviour)base.CopyTo(to); c.awake = c.started = false; return c; }
 	}
 
 	public static class Physics2D {
-		/// <summary>
-		/// The enabled 2D collider of an active object that holds the ray's point, or none.
-		/// </summary>
 		public static RaycastHit2D GetRayIntersection(Ray ray, float distance) => new RaycastHit2D {
 			collider = Scene.Components<Collider2D>().FirstOrDefault(c => c.enabled && Scene.Holds(c.transform.position, c.size.x, c.size.y, ray.origin))
 		};
 	}
 
 	public static class Physics {
-		/// <summary>
-		/// Hits the 3D box collider under the ray's point.
-		/// </summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
 			var box = Scene.Components<BoxCollider>().FirstOrDefault(b => Scene.Holds(b.transform.position, b.size.x, b.size.y, ray.origin));
 			hit = new RaycastHit { point = new Vector3(ray.origin.x, ray.origin.y, box == null ? 0 : box.transform.position.z) };
@@ -143,9 +117,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// The host sets the finger: Press puts it down, Release lifts it.
-	/// </summary>
+	// The host moves the finger: Press puts it down, Release lifts it.
 	public static class Input {
 		public static Vector3 mousePosition;
 		internal static bool down, held;
@@ -157,21 +129,17 @@ namespace UnityEngine
 
 	public static class Application {
 		public static string loadedLevelName;
-		/// <summary>
-		/// The host's table of levels: each name with the step that builds it.
-		/// </summary>
-		public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		// The host's table of levels: each name with the step that builds it.
+		public static readonly Dictionary<string, Action> levels = new();
 		internal static string next;
 		public static void LoadLevel(string name) { next = name; }
 	}
 
-	/// <summary>
-	/// Kept between runs, as key=value lines in PlayerPrefs.txt in the working folder.
-	/// </summary>
+	// Kept between runs as key=value lines in PlayerPrefs.txt, in the working folder.
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
 		static Dictionary<string, int> Read() =>
-			File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+			File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
 		public static int GetInt(string key) => Read().TryGetValue(key, out var value) ? value : 0;
 		public static void SetInt(string key, int value) {
 			var prefs = Read();
@@ -181,27 +149,20 @@ namespace UnityEngine
 		public static void DeleteAll() { File.Delete(file); }
 	}
 
-	/// <summary>
-	/// The host's side: the loaded scene and its frames.
-	/// </summary>
+	// The host's side: the loaded scene and its frames.
 	public static class Scene {
-		public static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly List<(IEnumerator routine, float due)> routines = new List<(IEnumerator, float)>();
-		internal static readonly List<(GameObject obj, float due)> destroys = new List<(GameObject, float)>();
-		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		public static readonly List<GameObject> objects = new();
+		static readonly List<(IEnumerator routine, float due)> routines = new();
+		internal static readonly List<(GameObject obj, float due)> destroys = new();
+		static HashSet<(Collider2D, Collider2D)> touching = new();
 
-		/// <summary>
-		/// Clears the scene and builds level from Application.levels; a name the table lacks loads an empty level.
-		/// </summary>
+		// Clears the scene and builds level from Application.levels; a name the table lacks loads an empty level.
 		public static void Load(string level) {
 			objects.Clear(); routines.Clear(); destroys.Clear(); touching.Clear();
 			Application.loadedLevelName = level;
 			if (Application.levels.TryGetValue(level, out var build)) build();
 		}
 
-		/// <summary>
-		/// Runs one frame of dt seconds.
-		/// </summary>
 		public static void Step(float dt) {
 			Time.deltaTime = dt;
 			Time.time += dt;
@@ -217,9 +178,7 @@ namespace UnityEngine
 			if (Application.next != null) { var level = Application.next; Application.next = null; Load(level); }
 		}
 
-		/// <summary>
-		/// Sends OnTriggerEnter2D to both objects of each pair of enabled colliders that begins to overlap.
-		/// </summary>
+		// Sends OnTriggerEnter2D to both objects of each pair of enabled 2D colliders that begins to overlap.
 		static void Trigger() {
 			var colliders = Components<Collider2D>();
 			var now = new HashSet<(Collider2D, Collider2D)>();
@@ -241,8 +200,7 @@ namespace UnityEngine
 		internal static bool Holds(Vector3 center, float width, float height, Vector3 point) =>
 			Math.Abs(point.x - center.x) <= width / 2 && Math.Abs(point.y - center.y) <= height / 2;
 
-		internal static List<T> Components<T>() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+		internal static List<T> Components<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
 		internal static void Resume(IEnumerator routine) {
 			if (routine.MoveNext()) routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
