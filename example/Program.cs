@@ -1,8 +1,7 @@
-// Does Unity's part: builds each scene as the editor would have saved it, feeds the finger's actions and
-// time from standard input, and prints what the scene shows.
+// Does Unity's part: builds each scene, feeds it a finger's actions and time, and prints what it shows.
 using System;
 using System.Globalization;
-using System.Reflection;
+using System.Linq;
 using UnityEngine;
 
 public static class Program {
@@ -20,6 +19,7 @@ public static class Program {
 	public static void Open(string level) {
 		Application.levels["acc_mainGameScene"] = MainGameScene;
 		Application.levels["acc_2PlayersScene"] = TwoPlayersScene;
+		Application.levels["acc_scoreScene"] = ScoreScene;
 		Scene.Load(level);
 		Scene.Step(0);
 	}
@@ -50,11 +50,11 @@ public static class Program {
 	}
 
 	static void MainGameScene() {
-		Put("Main Camera", 0, 0).AddComponent<Camera>();
+		Put("Main Camera");
 		AddSounds();
-		Put("MainGame", 0, 0).AddComponent<MainGame>();
+		Put("MainGame").AddComponent<MainGame>();
 		// The 3D collider that dragging raycasts against.
-		Put("Background", 0, 0).AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+		Put("Background").AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
 		var player = Put("Player", 0, 0, 1, 1);
 		player.tag = "Player";
 		player.AddComponent<Renderer>();
@@ -82,31 +82,52 @@ public static class Program {
 		var enemy = Put(name, x, y, 1, 1);
 		enemy.tag = "Enemy";
 		enemy.AddComponent<Rigidbody2D>();
-		// Its force sends it towards the middle, one unit a second on each axis.
+		// Its force sends it towards the middle.
 		enemy.AddComponent<EnemyScript>().force = new Vector2(-x / 4, -y / 4);
 		return enemy;
 	}
 
 	static void TwoPlayersScene() {
-		Put("Main Camera", 0, 0).AddComponent<Camera>();
-		Put("MainGame_2Players", 0, 0).AddComponent<MainGame_2Players>();
-		Put("ReadyPopup", 0, 0).AddComponent<ReadyPopupScript_2Player>();
+		Put("Main Camera");
+		Put("MainGame_2Players").AddComponent<MainGame_2Players>();
+		Put("ReadyPopup").AddComponent<ReadyPopupScript_2Player>();
 		Text<PreGamePopUpText_Player1>("Player1Text", 0, -3);
 		Text<PreGamePopUpText_Player2>("Player2Text", 0, 3);
 	}
 
-	// "Sounds" with an AudioSource for each of its fields, each on a child named as the field.
+	static void ScoreScene() {
+		Put("Main Camera");
+		AddSounds();
+		var score = Put("ScoreScene").AddComponent<ScoreSceneScript>();
+		score.coinsInGame3DText = Put("CoinsText", -3, 4).AddComponent<TextMesh>();
+		score.yourMultiplier3DText = Put("MultiplierText", 0, 4).AddComponent<TextMesh>();
+		score.coinsRequiredForNextUpgrade = Put("NextUpgradeText", 3, 4).AddComponent<TextMesh>();
+		score.notEnoughCoins = Put("NotEnoughCoins", 0, 1);
+		// Its buttons are its children, so they take no taps while it is hidden.
+		score.upgradeConfirmation = Put("UpgradeConfirmation");
+		Put("yes", -1, 0, 1, 1).transform.parent = score.upgradeConfirmation.transform;
+		Put("no", 1, 0, 1, 1).transform.parent = score.upgradeConfirmation.transform;
+		Put("PlayAgainButton", -3, -4, 2, 1);
+		Put("MainMenuButton", 3, -4, 2, 1);
+		Put("500Coins", -3, 2, 2, 1);
+		Put("1500Coins", 0, 2, 2, 1);
+		Put("3000Coins", 3, 2, 2, 1);
+		Put("UpgradeScoreMultiplierButton", 0, -2, 2, 1);
+		Text<TipScript>("Tip", 0, -3);
+	}
+
+	// An AudioSource for each field of Sounds, on a child named as the field.
 	static void AddSounds() {
-		var sounds = Put("Sounds", 0, 0).AddComponent<Sounds>();
-		foreach (var field in typeof(Sounds).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
-			var source = Put(field.Name, 0, 0);
+		var sounds = Put("Sounds").AddComponent<Sounds>();
+		foreach (var field in typeof(Sounds).GetFields().Where(f => f.FieldType == typeof(AudioSource))) {
+			var source = Put(field.Name);
 			source.transform.parent = sounds.transform;
 			field.SetValue(sounds, source.AddComponent<AudioSource>());
 		}
 	}
 
-	// A new object at (x, y), with a 2D box collider of width by height when they are given.
-	static GameObject Put(string name, float x, float y, float width = 0, float height = 0) {
+	// A new object at (x, y), with a 2D box collider when width is given.
+	static GameObject Put(string name, float x = 0, float y = 0, float width = 0, float height = 0) {
 		var o = new GameObject(name);
 		o.transform.position = new Vector3(x, y, 0);
 		if (width > 0)

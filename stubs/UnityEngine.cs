@@ -25,13 +25,12 @@ namespace UnityEngine
 	}
 
 	public class Object {
-		// A copy of original's name and tag at position.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
 			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
 			copy.transform.position = position;
 			return copy;
 		}
-		// Takes obj out of the scene at the end of the frame t seconds from now.
+		// Out of the scene at the end of the frame t seconds from now.
 		public static void Destroy(GameObject obj, float t = 0) { Scene.destroys.Add((obj, Time.time + t)); }
 	}
 
@@ -47,9 +46,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 		public void SetActive(bool value) { activeSelf = value; }
-		public void BroadcastMessage(string methodName, object value) {
-			foreach (var s in components.OfType<MonoBehaviour>()) Scene.Send(s, methodName, value);
-		}
+		public void BroadcastMessage(string methodName, object value) { foreach (var s in components.OfType<MonoBehaviour>()) Scene.Send(s, methodName, value); }
 		public Renderer renderer => GetComponent<Renderer>();
 		public Collider2D collider2D => GetComponent<Collider2D>();
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
@@ -70,9 +67,9 @@ namespace UnityEngine
 	public class Behaviour : Component { public bool enabled = true; }
 	public class Renderer : Behaviour { }
 	public class TextMesh : Component { public string text; }
-	// 2D and 3D box colliders, of size around their object's position.
-	public class Collider2D : Behaviour { public Vector2 size = new Vector2(1, 1); }
-	public class BoxCollider : Component { public Vector3 size = new Vector3(1, 1, 1); }
+	// Box colliders around their object's position.
+	public class Collider2D : Behaviour { public Vector2 size; }
+	public class BoxCollider : Component { public Vector3 size; }
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
@@ -85,7 +82,7 @@ namespace UnityEngine
 	}
 
 	public class Camera : Component {
-		public static Camera main => Scene.Components<Camera>().FirstOrDefault();
+		public static readonly Camera main = new();
 		// A screen point is the world point (x, y); the ray goes straight into the scene.
 		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position };
 	}
@@ -111,13 +108,11 @@ namespace UnityEngine
 
 	public static class Physics {
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
-			var box = Scene.Components<BoxCollider>().FirstOrDefault(b => Scene.Holds(b.transform.position, b.size.x, b.size.y, ray.origin));
-			hit = new RaycastHit { point = new Vector3(ray.origin.x, ray.origin.y, box == null ? 0 : box.transform.position.z) };
-			return box != null;
+			hit = new RaycastHit { point = ray.origin };
+			return Scene.Components<BoxCollider>().Any(b => Scene.Holds(b.transform.position, b.size.x, b.size.y, ray.origin));
 		}
 	}
 
-	// The host moves the finger: Press puts it down, Release lifts it.
 	public static class Input {
 		public static Vector3 mousePosition;
 		internal static bool down, held;
@@ -129,13 +124,12 @@ namespace UnityEngine
 
 	public static class Application {
 		public static string loadedLevelName;
-		// The host's table of levels: each name with the step that builds it.
+		// Each level's name and the step that builds it.
 		public static readonly Dictionary<string, Action> levels = new();
 		internal static string next;
 		public static void LoadLevel(string name) { next = name; }
 	}
 
-	// Kept between runs as key=value lines in PlayerPrefs.txt, in the working folder.
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
 		static Dictionary<string, int> Read() =>
@@ -149,16 +143,16 @@ namespace UnityEngine
 		public static void DeleteAll() { File.Delete(file); }
 	}
 
-	// The host's side: the loaded scene and its frames.
+	// The host's side: the scene and its frames.
 	public static class Scene {
 		public static readonly List<GameObject> objects = new();
 		static readonly List<(IEnumerator routine, float due)> routines = new();
 		internal static readonly List<(GameObject obj, float due)> destroys = new();
 		static HashSet<(Collider2D, Collider2D)> touching = new();
 
-		// Clears the scene and builds level from Application.levels; a name the table lacks loads an empty level.
 		public static void Load(string level) {
 			objects.Clear(); routines.Clear(); destroys.Clear(); touching.Clear();
+			Application.next = null;
 			Application.loadedLevelName = level;
 			if (Application.levels.TryGetValue(level, out var build)) build();
 		}
@@ -166,7 +160,7 @@ namespace UnityEngine
 		public static void Step(float dt) {
 			Time.deltaTime = dt;
 			Time.time += dt;
-			// A scene sets its scripts' fields before Awake, so every Awake of the frame runs before any Start.
+			// All of a frame's Awakes run before any Start.
 			foreach (var s in Components<MonoBehaviour>().Where(s => !s.awake && s.gameObject.activeInHierarchy)) { s.awake = true; Send(s, "Awake"); }
 			foreach (var s in Components<MonoBehaviour>().Where(s => !s.started)) { s.started = true; Send(s, "Start"); }
 			foreach (var s in Components<MonoBehaviour>()) Send(s, "Update");
@@ -175,22 +169,22 @@ namespace UnityEngine
 			foreach (var b in Components<Rigidbody2D>()) { b.transform.position.x += b.velocity.x * dt; b.transform.position.y += b.velocity.y * dt; }
 			Trigger();
 			Input.down = false;
-			if (Application.next != null) { var level = Application.next; Application.next = null; Load(level); }
+			if (Application.next != null) Load(Application.next);
 		}
 
-		// Sends OnTriggerEnter2D to both objects of each pair of enabled 2D colliders that begins to overlap.
+		// Tells both objects of each pair of enabled 2D colliders that begins to overlap.
 		static void Trigger() {
 			var colliders = Components<Collider2D>();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					// enabled is read here, as a message before may have turned a collider off.
+					// A message before may have turned a collider off.
 					if (!a.enabled || !b.enabled || !Holds(a.transform.position, a.size.x + b.size.x, a.size.y + b.size.y, b.transform.position)) continue;
 					now.Add((a, b));
 					if (touching.Contains((a, b))) continue;
-					foreach (var s in a.gameObject.components.OfType<MonoBehaviour>()) Send(s, "OnTriggerEnter2D", b);
-					foreach (var s in b.gameObject.components.OfType<MonoBehaviour>()) Send(s, "OnTriggerEnter2D", a);
+					a.gameObject.BroadcastMessage("OnTriggerEnter2D", b);
+					b.gameObject.BroadcastMessage("OnTriggerEnter2D", a);
 				}
 			touching = now;
 		}
@@ -207,8 +201,7 @@ namespace UnityEngine
 		}
 
 		internal static void Send(MonoBehaviour script, string method, params object[] args) {
-			script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-				?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
+			script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(script, args);
 		}
 	}
 }

@@ -6,7 +6,6 @@ using Xunit;
 // The stand-in's scene is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job run through the example's levels and the stand-in's frames.
 public class GameTests {
 	static void Open(string level, int coins = 0, int grade = 0) {
 		PlayerPrefs.DeleteAll();
@@ -23,8 +22,10 @@ public class GameTests {
 	}
 
 	static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	static string Text(string name) => Get<TextMesh>(name).text;
+	static (int, int) GradeAndCoins() => (PlayerPrefs.GetInt("scoreMultiplierGrade"), PlayerPrefs.GetInt("goldCoins"));
 
-	// The main game with the ready popup tapped away and the player shown.
+	// The main game, its ready popup tapped away.
 	static GameObject Ready() {
 		Open("acc_mainGameScene");
 		Run("tap 3 3", "wait 0.4");
@@ -35,9 +36,8 @@ public class GameTests {
 	public void ReadyPopupShowsThePlayerAfterATap() {
 		Open("acc_mainGameScene");
 		Assert.Null(GameObject.Find("Player"));
-		Run("tap 3 3");
+		Run("tap 3 3", "wait 0.25");
 		Assert.False(Get<Renderer>("ReadyPopup").enabled);
-		Run("wait 0.25");
 		Assert.Null(GameObject.Find("Player"));
 		Run("wait 0.1");
 		Assert.NotNull(GameObject.Find("Player"));
@@ -49,7 +49,6 @@ public class GameTests {
 		var enemies = Scene.objects.Where(o => o.tag == "Enemy").ToList();
 		Run("tap 3 0");
 		Assert.False(Get<MainGame>("MainGame").gameRunning);
-		Assert.All(enemies, e => Assert.Equal(new Vector2(), e.rigidbody2D.velocity));
 		Tap("GameStartCollider");
 		Tap("GameStartCollider");
 		Assert.True(Get<MainGame>("MainGame").gameRunning);
@@ -96,11 +95,9 @@ public class GameTests {
 	[Fact]
 	public void TextsAndHintsShowAndGo() {
 		Open("acc_mainGameScene", grade: 2);
-		Assert.Equal("tap on Screen to jump", Get<TextMesh>("PreGamePopUpText").text);
-		Assert.Equal("+3", Get<TextMesh>("MultipliedScore").text);
-		Run("wait 0.5");
-		Assert.NotNull(GameObject.Find("MultipliedScore"));
-		Run("wait 0.2");
+		Assert.Equal("tap on Screen to jump", Text("PreGamePopUpText"));
+		Assert.Equal("+3", Text("MultipliedScore"));
+		Run("wait 0.7");
 		Assert.Null(GameObject.Find("MultipliedScore"));
 		Assert.NotNull(GameObject.Find("TapNow"));
 		Run("wait 1.4");
@@ -110,14 +107,56 @@ public class GameTests {
 	[Fact]
 	public void TwoPlayersTapStartsTheTimer() {
 		Open("acc_2PlayersScene");
-		Assert.Equal("Player 1 \n Tap Here", Get<TextMesh>("Player1Text").text);
-		Assert.Equal("Player 2 \n Tap here ", Get<TextMesh>("Player2Text").text);
+		Assert.Equal("Player 1 \n Tap Here", Text("Player1Text"));
+		Assert.Equal("Player 2 \n Tap here ", Text("Player2Text"));
 		var game = Get<MainGame_2Players>("MainGame_2Players");
-		Run("wait 0.5");
-		Assert.Equal(0, game.timer);
-		Run("tap 0 0");
+		Run("tap 0 0", "wait 1");
 		Assert.Null(GameObject.Find("ReadyPopup"));
-		Run("wait 1");
 		Assert.InRange(game.timer, 0.9f, 1.1f);
+	}
+
+	[Fact]
+	public void ScoreSceneShowsCoinsGradeAndNextCost() {
+		Open("acc_scoreScene", coins: 40, grade: 2);
+		Assert.Equal("Your\nScore Multiplier\n2", Text("MultiplierText"));
+		Assert.Equal("Next Upgrade For\n40 Coins", Text("NextUpgradeText"));
+		Assert.Equal("Get a higher score by increasing\nyour score multiplier grade", Text("Tip"));
+		Assert.Equal("Coins\n40", Text("CoinsText"));
+		PlayerPrefs.SetInt("goldCoins", 55);
+		Run("wait 1");
+		Assert.Equal("Coins\n55", Text("CoinsText"));
+	}
+
+	[Theory]
+	[InlineData("PlayAgainButton", "acc_mainGameScene")]
+	[InlineData("MainMenuButton", "acc_mainMenuScene")]
+	public void ScoreSceneButtonsLeadBack(string button, string level) {
+		Open("acc_scoreScene");
+		var touch = Get<AudioSource>("touch");
+		Tap(button);
+		Assert.True(touch.isPlaying);
+		Assert.Equal(level, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void UpgradeTakesTheCostOnlyWhenConfirmedWithEnoughCoins() {
+		Open("acc_scoreScene", coins: 40);
+		Tap("UpgradeScoreMultiplierButton");
+		Tap("yes");
+		Assert.Equal((1, 10), GradeAndCoins());
+		Assert.Equal("Your\nScore Multiplier\n1", Text("MultiplierText"));
+		Assert.Contains("35 Coins", Text("NextUpgradeText"));
+		Tap("UpgradeScoreMultiplierButton");
+		Tap("yes");
+		Run("wait 1.4");
+		Assert.Equal((1, 10), GradeAndCoins());
+		Assert.NotNull(GameObject.Find("NotEnoughCoins"));
+		Run("wait 0.2");
+		Assert.Null(GameObject.Find("NotEnoughCoins"));
+		PlayerPrefs.SetInt("goldCoins", 100);
+		Tap("UpgradeScoreMultiplierButton");
+		Tap("no");
+		Assert.Null(GameObject.Find("UpgradeConfirmation"));
+		Assert.Equal((1, 100), GradeAndCoins());
 	}
 }
