@@ -114,6 +114,7 @@ public static class Program {
 		Put("3000Coins", 3, 2, 2, 1);
 		Put("UpgradeScoreMultiplierButton", 0, -2, 2, 1);
 		Text<TipScript>("Tip", 0, -3);
+		Put("IAPPersistentObject").AddComponent<IAPScript>().appStore = AppStores.google;
 	}
 
 	// An AudioSource for each field of Sounds, on a child named as the field.

@@ -9,6 +9,7 @@ using Xunit;
 public class GameTests {
 	static void Open(string level, int coins = 0, int grade = 0) {
 		PlayerPrefs.DeleteAll();
+		Billing.paid = false;
 		PlayerPrefs.SetInt("goldCoins", coins);
 		PlayerPrefs.SetInt("scoreMultiplierGrade", grade);
 		Program.Open(level);
@@ -158,5 +159,20 @@ public class GameTests {
 		Tap("no");
 		Assert.Null(GameObject.Find("UpgradeConfirmation"));
 		Assert.Equal((1, 100), GradeAndCoins());
+	}
+
+	[Fact]
+	public void CoinPackAddsItsCoinsOnlyWhenPaid() {
+		Open("acc_scoreScene", coins: 7);
+		var touch = Get<AudioSource>("touch");
+		Tap("500Coins");
+		Assert.True(touch.isPlaying);
+		Assert.Equal("google 500coinsjumpybit", Billing.asked);
+		Assert.Equal((0, 7), GradeAndCoins());
+		Billing.paid = true;
+		Tap("500Coins");
+		Assert.Equal((0, 507), GradeAndCoins());
+		Tap("1500Coins");
+		Assert.Equal((0, 2007), GradeAndCoins());
 	}
 }
