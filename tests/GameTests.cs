@@ -142,6 +142,8 @@ public class GameTests {
 	[Fact]
 	public void UpgradeTakesTheCostOnlyWhenConfirmedWithEnoughCoins() {
 		Open("acc_scoreScene", coins: 40);
+		Run("tap -1 0");
+		Assert.Equal((0, 40), GradeAndCoins());
 		Tap("UpgradeScoreMultiplierButton");
 		Tap("yes");
 		Assert.Equal((1, 10), GradeAndCoins());
